@@ -156,7 +156,7 @@ public class Room
     {
         var lines = new List<string>
         {
-            "speech: " + (SpeechPanel.activeSelf ? SpeechPanel.transform.GetChild(0).GetComponent<Text>().text : "(closed)"),
+            "speech: " + (SpeechPanel.activeSelf ? loverLong.characterText.text : "(closed)"),
             "answers: " + (PlayerPanel.activeSelf ? loverLong.playerTextLeft.text + " | " + loverLong.playerTextRight.text : "(hidden)"),
         };
         foreach (var slot in slots)
