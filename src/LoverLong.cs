@@ -115,10 +115,7 @@ public class LoverLong : MonoBehaviour
                         UpdateText("But you're bothering me.");
                         break;
                     default:
-                        // Setting talkedAboutOtherLover here too keeps the follow-up branch from
-                        // replaying questions this character never asked.
                         HasMet = true;
-                        talkedAboutOtherLover = true;
                         ConversationEnd();
                         break;
                 }
@@ -168,8 +165,8 @@ public class LoverLong : MonoBehaviour
         }
         else
         {
-            // Only reached by meeting this character first and the other one afterwards; this
-            // branch does not set talkedAboutOtherLover, so it repeats on every visit.
+            // Only reached by meeting this character first and the other one afterwards; it plays
+            // once, as its end sets talkedAboutOtherLover.
             if (otherLover.HasMet && talkedAboutOtherLover == false)
             {
                 switch (DialougeIndex)
@@ -199,6 +196,7 @@ public class LoverLong : MonoBehaviour
                         UpdateText("That's okay, I guess.");
                         break;
                     default:
+                        talkedAboutOtherLover = true;
                         ConversationEnd();
                         break;
                 }

@@ -116,6 +116,16 @@ public class RoomTests
         Assert.True(room.loverLong.HasMet);
         Assert.Equal("speech: (closed)", Speech);
         Assert.True(room.player.GetComponent<PlayerScript>().enabled);
+
+        Play("right", 4);
+        Play("space", 4);
+        Play("left", 4);
+        Play("space");
+        Assert.Equal("speech: Hey, I've seen you back there.", Speech);
+        Play("space", 7);
+        Assert.True(room.loverLong.talkedAboutOtherLover);
+        Play("space");
+        Assert.Equal("speech: Hm?", Speech);
     }
 
     [Fact]
