@@ -12,7 +12,7 @@ public class LoverLong : MonoBehaviour
     /// Current line in the active branch; Update advances it after each Space press while the panel
     /// is open, and ConversationEnd resets it to 0.
     /// </summary>
-    private int DialougeIndex = 0;
+    private int DialogueIndex = 0;
     private float answer;
     private bool leftAnswer;
     private bool happy = false;
@@ -62,7 +62,7 @@ public class LoverLong : MonoBehaviour
                 // advance the index; the next talk starts again at 0.
                 if (SpeechPanel.gameObject.active)
                 {
-                    DialougeIndex++;
+                    DialogueIndex++;
                 }
             }
         }
@@ -76,7 +76,7 @@ public class LoverLong : MonoBehaviour
 
     private void Conversation()
     {
-        Debug.Log($"Having a conversation. Index: " + DialougeIndex);
+        Debug.Log($"Having a conversation. Index: " + DialogueIndex);
 
         // Every press reopens the panel and freezes the player, including the press that reaches a
         // default case, which then reverses this in ConversationEnd.
@@ -90,7 +90,7 @@ public class LoverLong : MonoBehaviour
         {
             if (!otherLover.HasMet)
             {
-                switch (DialougeIndex)
+                switch (DialogueIndex)
                 {
                     case 0:
                         Debug.Log($"TakeOne");
@@ -123,7 +123,7 @@ public class LoverLong : MonoBehaviour
             else
             {
 
-                switch (DialougeIndex)
+                switch (DialogueIndex)
                 {
                     case 0:
                         Debug.Log($"TakeOne");
@@ -169,7 +169,7 @@ public class LoverLong : MonoBehaviour
             // once, as its end sets talkedAboutOtherLover.
             if (otherLover.HasMet && talkedAboutOtherLover == false)
             {
-                switch (DialougeIndex)
+                switch (DialogueIndex)
                 {
                     case 0:                        
                         UpdateText("Hey, I've seen you back there.");
@@ -211,7 +211,7 @@ public class LoverLong : MonoBehaviour
                     // this one's flag is set below.
                     if (otherLover.TalkedAboutPicture == false)
                     {
-                        switch (DialougeIndex)
+                        switch (DialogueIndex)
                         {
                             case 0:
                                 UpdateText("Hm?");
@@ -245,7 +245,7 @@ public class LoverLong : MonoBehaviour
                     }
                     else
                     {
-                        switch (DialougeIndex)
+                        switch (DialogueIndex)
                         {
                             case 0:
                                 UpdateText("Oh, you again...");
@@ -364,7 +364,7 @@ public class LoverLong : MonoBehaviour
                 }
                 else
                 {
-                    switch (DialougeIndex)
+                    switch (DialogueIndex)
                     {
                         case 0:
                             UpdateText("Hm?");
@@ -388,7 +388,7 @@ public class LoverLong : MonoBehaviour
     void ConversationEnd()
     {
         SpeechPanel.gameObject.SetActive(false);
-        DialougeIndex = 0;
+        DialogueIndex = 0;
         player.GetComponent<PlayerScript>().enabled = true;
         player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
     }

@@ -13,7 +13,7 @@ public class LoverSmall : MonoBehaviour
     /// Current line in the active branch; Update advances it after each Space press while the panel
     /// is open, and ConversationEnd resets it to 0.
     /// </summary>
-    private int DialougeIndex = 0;
+    private int DialogueIndex = 0;
 
     public LoverLong otherLover;
 
@@ -39,7 +39,7 @@ public class LoverSmall : MonoBehaviour
 
                 if (SpeechPanel.gameObject.active)
                 {
-                    DialougeIndex++;
+                    DialogueIndex++;
                 }
             }
         }
@@ -60,7 +60,7 @@ public class LoverSmall : MonoBehaviour
         // fallback.
         if (!HasMet)
         {
-            switch (DialougeIndex)
+            switch (DialogueIndex)
             {
                 case 0:
                     UpdateText("Oh! Hi there.");
@@ -79,7 +79,7 @@ public class LoverSmall : MonoBehaviour
         }
         else if (GameManager.Instance.hasPicture && otherLover.HasMet)
         {
-            switch (DialougeIndex)
+            switch (DialogueIndex)
             {
                 case 0:
                     UpdateText("Is that a picture?");
@@ -101,7 +101,7 @@ public class LoverSmall : MonoBehaviour
         }
         else
         {
-            switch (DialougeIndex)
+            switch (DialogueIndex)
             {
                 case 0:
                     UpdateText("Hi again!");
@@ -116,7 +116,7 @@ public class LoverSmall : MonoBehaviour
     void ConversationEnd()
     {
         SpeechPanel.gameObject.SetActive(false);
-        DialougeIndex = 0;
+        DialogueIndex = 0;
         player.GetComponent<PlayerScript>().enabled = true;
         player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
     }
